@@ -1,0 +1,11 @@
+namespace dp
+{
+    /// <summary>
+    /// The two kinds of source.
+    /// </summary>
+    public enum ESourceType
+    {
+        AC,
+        PG,
+    }
+}

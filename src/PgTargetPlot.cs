@@ -1,0 +1,12 @@
+using Ionic.Zip;
+
+
+namespace dp
+{
+    /// <summary>
+    /// Takes no arguments, so handlers learn only that a change happened.
+    /// </summary>
+    public delegate void PgTargetPlotListChange();
+
+
+}
