@@ -47,6 +47,8 @@ namespace dp
             _plots = new DataTable();
             
             _initialized = false;
+
+            _pgTarget.RaiseChange += new PgTargetPlotListChange(OnChange);
         }
         #endregion CONSTRUCTORS
         #region METHODS
