@@ -108,8 +108,9 @@ namespace dp
         {
             try
             {
-                // Merges into the existing DataSet; when the file lacks a table, the lookup gives
-                // null.
+                // Replaces the rows of the DataSet with the file's; when the file lacks a table,
+                // the lookup gives null.
+                ds_etl.Clear();
                 ds_etl.ReadXml(_file_name);
                 t_tables = ds_etl.Tables["tables"];
                 t_columns = ds_etl.Tables["columns"];

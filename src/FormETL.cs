@@ -268,8 +268,9 @@ namespace dp
             TreeNode node = trwTargetTables.SelectedNode;
             if ((node != null) && (node.Index > 0))
             {
+                int index = node.Index;
                 trwTargetTables.Nodes.Remove(node);
-                trwTargetTables.Nodes.Insert(node.Index - 1, node);
+                trwTargetTables.Nodes.Insert(index - 1, node);
                 trwTargetTables.SelectedNode = node;
 
                 // The configuration order is rewritten from the new tree positions after the move.
@@ -283,10 +284,11 @@ namespace dp
         {
             //set column order
             TreeNode node = trwTargetTables.SelectedNode;
-            if ((node != null) && (node.Index < trwTargetTables.Nodes.Count))
+            if ((node != null) && (node.Index < trwTargetTables.Nodes.Count - 1))
             {
+                int index = node.Index;
                 trwTargetTables.Nodes.Remove(node);
-                trwTargetTables.Nodes.Insert(node.Index + 1, node);
+                trwTargetTables.Nodes.Insert(index + 1, node);
                 trwTargetTables.SelectedNode = node;
 
                 SetOrder();

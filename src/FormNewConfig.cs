@@ -37,7 +37,7 @@ namespace dp
         }
 
         /// <summary>
-        /// An empty name only shows a warning and leaves FileName unchanged.
+        /// An empty name only shows a warning, leaves FileName unchanged and keeps the dialog open.
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
@@ -51,6 +51,7 @@ namespace dp
             else
             {
                 MessageBox.Show("Jméno nového souboru nemůže být prázdné.", string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                DialogResult = DialogResult.None;
             }
         }
 

@@ -19,6 +19,11 @@ namespace dp.Tests
             return form;
         }
 
+        internal static DataMigration Migration(FormMain form)
+        {
+            return (DataMigration)typeof(FormMain).GetField("_migration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
         internal static DataGridView Grid(Control form, string name)
         {
             return Dialogs.Find<DataGridView>(form).First(v => v.Name == name);
@@ -126,7 +131,7 @@ namespace dp.Tests
             using (Bitmap bmp = new Bitmap(8, 8)) { bmp.SetPixel(1, 1, Color.Red); bmp.Save(jpg, ImageFormat.Jpeg); }
             File.Delete(saved);
             using (FormMain main = Connected())
-            using (FormPlotPhoto form = new FormPlotPhoto((DataMigration)typeof(FormMain).GetField("_migration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)))
+            using (FormPlotPhoto form = new FormPlotPhoto(Migration(main)))
             {
                 form.Show();
                 DataGridView list = Grid(form, "viewSoilSond");
