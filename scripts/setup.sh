@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Installs what dp needs on Debian (Mono, Xvfb, PostgreSQL, unixODBC with the Access stand-in,
-# xchm), starts PostgreSQL on 127.0.0.1 and loads src/schema.sql into the databases DP and
-# dp_test. Run as root; safe to run again.
+# xchm, chmcmd), compiles the help file src/help/DPHelp.chm, starts PostgreSQL on 127.0.0.1 and
+# loads src/schema.sql into the databases DP and dp_test. Run as root; safe to run again.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 : "${DP_PGPASSWORD:=postgres}"
@@ -9,10 +9,16 @@ cd "$(dirname "$0")/.."
 packages="mono-complete xvfb xauth unixodbc unixodbc-dev libsqliteodbc sqlite3 postgresql xchm gcc"
 missing=""
 for p in $packages; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
+dpkg -s fp-utils >/dev/null 2>&1 || missing="$missing fp-utils"
 if [ -n "$missing" ]; then
     apt-get update -q
-    DEBIAN_FRONTEND=noninteractive apt-get install -y -q $missing
+    export DEBIAN_FRONTEND=noninteractive
+    apt-get install -y -q ${missing/ fp-utils/}
+    # chmcmd compiles the help file; the Free Pascal compiler it recommends is not needed.
+    apt-get install -y -q --no-install-recommends fp-utils
 fi
+
+(cd src/help && chmcmd DPHelp.hhp >/dev/null)
 
 # The Access stand-in: SQLite's ODBC driver under the name the code uses (stubs/access_odbc.c).
 odbcdir="/usr/lib/$(gcc -print-multiarch)/odbc"
@@ -31,5 +37,5 @@ pg() { su postgres -c "psql -q -v ON_ERROR_STOP=1 $*"; }
 pg "-c \"ALTER USER postgres PASSWORD '$DP_PGPASSWORD'\""
 for db in DP dp_test; do
     [ "$(su postgres -c "psql -tAc \"SELECT 1 FROM pg_database WHERE datname = '$db'\"")" = 1 ] || pg "-c 'CREATE DATABASE \"$db\"'"
-    su postgres -c "psql -q -v ON_ERROR_STOP=1 -d $db" < src/schema.sql
+    su postgres -c "PGOPTIONS=--client-min-messages=warning psql -q -v ON_ERROR_STOP=1 -d $db" < src/schema.sql
 done

@@ -12,6 +12,9 @@ namespace dp.Tests
         {
             string folder = Path.GetDirectoryName(Application.ExecutablePath);
             File.Delete(Path.Combine(folder, "dp.conf"));
+            // A first start: the defaults, whatever earlier tests in this process set.
+            ApplicationSettings.NpgServerIP = "127.0.0.1";
+            ApplicationSettings.NpgDatabaseName = "DP";
             using (FormMain form = new FormMain())
             {
                 form.Show();
