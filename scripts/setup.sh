@@ -26,7 +26,7 @@ gcc -shared -fPIC -O2 -o "$odbcdir/libaccessodbc.so" stubs/access_odbc.c \
     -Wl,--no-as-needed "$odbcdir/libsqlite3odbc.so" -Wl,-rpath,"$odbcdir" -ldl
 printf '[Microsoft Access Driver (*.mdb)]\nDescription=Access stand-in (SQLite)\nDriver=%s\nSetup=%s\n' \
     "$odbcdir/libaccessodbc.so" "$odbcdir/libsqlite3odbc.so" > /tmp/dp-odbc-driver.ini
-odbcinst -i -d -r -f /tmp/dp-odbc-driver.ini >/dev/null 2>&1 || odbcinst -i -d -f /tmp/dp-odbc-driver.ini >/dev/null
+odbcinst -i -d -f /tmp/dp-odbc-driver.ini >/dev/null
 
 # PostgreSQL on 127.0.0.1:5432.
 version=$(ls /usr/lib/postgresql | sort -n | tail -1)

@@ -119,7 +119,7 @@ namespace dp
             {
                 MessageBox.Show(e.Message, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 // These replacements are not added to the DataSet, so a later SaveToFile writes
-                // the old contents.
+                // the DataSet's own tables, which Clear has emptied.
                 t_tables = CreateNewTables();
                 t_columns = CreateNewColumns();
             }

@@ -109,6 +109,20 @@ namespace dp.Tests
         }
 
         [Fact]
+        public void AFileWithoutAPlotTableShowsTheErrorAndNoPlots()
+        {
+            string other = Db.Project(Path.Combine(Path.GetTempPath(), "dp_other.mdb"), "CREATE TABLE notes (text TEXT)");
+            using (FormMain form = new FormMain())
+            {
+                form.Show();
+                Dialogs open = new Dialogs(Dialogs.File(other), Dialogs.Press("OK"));
+                using (open) Dialogs.Click(form, "Otevřít zdroj dat...");
+                Assert.Contains("no such table: plot", open.Seen[1]);
+                Assert.Null(Dialogs.Find<DataGridView>(form).First(v => v.Name == "viewSourcePlotList").DataSource);
+            }
+        }
+
+        [Fact]
         public void ImportWithoutSourceOrTargetSaysWhatIsMissing()
         {
             MakeProject();
