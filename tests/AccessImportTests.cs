@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -52,12 +53,14 @@ namespace dp.Tests
             return view.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["p_id"].Value + ":" + r.Cells["state"].Value).ToArray();
         }
 
-        private static string Import(FormMain form, params Action<Form>[] questions)
+        /// <summary>Presses F5's menu item, answers the questions in order and returns the log; seen gets every window's text.</summary>
+        private static string Import(FormMain form, List<string> seen, params Action<Form>[] questions)
         {
             string log = null;
             Action<Form> readLog = f => { log = Dialogs.Find<TextBox>(f).First().Text; f.Close(); };
-            using (new Dialogs(questions.Concat(new[] { readLog }).ToArray()))
-                Dialogs.Click(form, "Importovat plochy do databáze");
+            Dialogs dialogs = new Dialogs(questions.Concat(new[] { readLog }).ToArray());
+            using (dialogs) Dialogs.Click(form, "Importovat plochy do databáze");
+            if (seen != null) seen.AddRange(dialogs.Seen);
             return log;
         }
 
@@ -70,7 +73,7 @@ namespace dp.Tests
             using (FormMain form = OpenBoth())
             {
                 Assert.Equal(new[] { "1:nová", "2:nová" }, States(form, "viewSourcePlotList"));
-                string log = Import(form);
+                string log = Import(form, null);
                 Assert.Contains("Tabulka plot vloženo: 1 řádků.", log);
                 Assert.Contains("Tabulka soil vloženo: 1 řádků.", log);
                 Assert.Equal("1 Borovice,2 Smrk", Db.Scalar("SELECT string_agg(id_plot || ' ' || pname, ',' ORDER BY id_plot) FROM nfi_data.plot"));
@@ -89,7 +92,9 @@ namespace dp.Tests
             UseEtl("id_plot");
             using (FormMain form = OpenBoth())
             {
-                Import(form, f => { Assert.Contains("plochu 1 obsahuje", f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f).ToString()); Dialogs.Press("No")(f); });
+                List<string> seen = new List<string>();
+                Import(form, seen, Dialogs.Press("No"));
+                Assert.Contains("plochu 1 obsahuje", seen[0]);
                 Assert.Equal("1 stará,2 Smrk", Db.Scalar("SELECT string_agg(id_plot || ' ' || pname, ',' ORDER BY id_plot) FROM nfi_data.plot"));
             }
         }
@@ -102,7 +107,7 @@ namespace dp.Tests
             UseEtl("no_such_column");
             using (FormMain form = OpenBoth())
             {
-                string log = Import(form);
+                string log = Import(form, null);
                 Assert.Contains("Import ploch do datábáze nebyl proveden.", log);
                 Assert.Equal(0L, Db.Scalar("SELECT count(*) FROM nfi_data.plot"));
             }
@@ -129,13 +134,9 @@ namespace dp.Tests
             using (FormMain form = new FormMain())
             {
                 form.Show();
-                Dialogs noSource = new Dialogs(Dialogs.Press("OK"));
-                using (noSource) Dialogs.Click(form, "Importovat plochy do databáze");
-                Assert.StartsWith("Není otevřen žádný projekt venkovního měření.|", noSource.Seen.Single());
+                Assert.StartsWith("Není otevřen žádný projekt venkovního měření.|", Dialogs.Message(() => Dialogs.Click(form, "Importovat plochy do databáze")));
                 using (new Dialogs(Dialogs.File(Mdb))) Dialogs.Click(form, "Otevřít zdroj dat...");
-                Dialogs noTarget = new Dialogs(Dialogs.Press("OK"));
-                using (noTarget) Dialogs.Click(form, "Importovat plochy do databáze");
-                Assert.StartsWith("Aplikace není připojena k cílové databázi.|", noTarget.Seen.Single());
+                Assert.StartsWith("Aplikace není připojena k cílové databázi.|", Dialogs.Message(() => Dialogs.Click(form, "Importovat plochy do databáze")));
             }
         }
     }

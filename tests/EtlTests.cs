@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -49,20 +48,18 @@ namespace dp.Tests
                 string file = Path.Combine(ApplicationSettings.ConfFolder, "novy.xml"), plain = Path.Combine(ApplicationSettings.ConfFolder, "conf");
                 File.Delete(file);
                 File.Delete(plain);
-                List<string> seen = null;
+                string seen = null;
                 Action<Form> name = f =>
                 {
                     TextBox box = Dialogs.Find<TextBox>(f).Single();
                     box.Text = string.Empty;
-                    Dialogs message = new Dialogs(Dialogs.Press("OK"));
-                    using (message) Dialogs.Press("OK")(f);
-                    seen = message.Seen;
+                    seen = Dialogs.Message(() => Dialogs.Press("OK")(f));
                     if (f.DialogResult != DialogResult.None) return;
                     box.Text = "novy";
                     Dialogs.Press("OK")(f);
                 };
                 using (new Dialogs(name)) Dialogs.Click(form, "Nový konfigurační soubor");
-                Assert.Equal(new[] { "|Jméno nového souboru nemůže být prázdné." }, seen);
+                Assert.Equal("|Jméno nového souboru nemůže být prázdné.", seen);
                 Assert.False(File.Exists(plain));
                 Assert.True(File.Exists(file));
                 Assert.Equal(file, Dialogs.Find<StatusStrip>(form).Single().Items[0].Text);
@@ -142,14 +139,10 @@ namespace dp.Tests
                 Choose(form, "soil");
                 TextBox sql = Get<TextBox>(form, "txtSourceSql");
                 sql.Text = "SELECT nonsense FROM nowhere";
-                Dialogs bad = new Dialogs(Dialogs.Press("OK"));
-                using (bad) Get<Button>(form, "btnTest").PerformClick();
-                Assert.StartsWith("|Zadaný výběrový dotaz je chybný!", bad.Seen.Single());
+                Assert.StartsWith("|Zadaný výběrový dotaz je chybný!", Dialogs.Message(Get<Button>(form, "btnTest").PerformClick));
 
                 sql.Text = "SELECT id_plot, photo FROM soil_probe";
-                Dialogs good = new Dialogs(Dialogs.Press("OK"));
-                using (good) Get<Button>(form, "btnTest").PerformClick();
-                Assert.Equal("|Zadaný výběrový dotaz je v pořádku.", good.Seen.Single());
+                Assert.Equal("|Zadaný výběrový dotaz je v pořádku.", Dialogs.Message(Get<Button>(form, "btnTest").PerformClick));
                 DataTable preview = (DataTable)Get<DataGridView>(form, "viewSourceData").DataSource;
                 Assert.Equal(new[] { "id_plot", "photo" }, preview.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
                 Assert.Equal(2, preview.Rows.Count);
@@ -194,9 +187,7 @@ namespace dp.Tests
             using (FormMain form = new FormMain())
             {
                 form.Show();
-                Dialogs message = new Dialogs(Dialogs.Press("OK"));
-                using (message) Dialogs.Click(form, "Konfigurace přenosu dat...");
-                Assert.StartsWith("|Pro nastavení zdroje dat a mapování sloupců", message.Seen.Single());
+                Assert.StartsWith("|Pro nastavení zdroje dat a mapování sloupců", Dialogs.Message(() => Dialogs.Click(form, "Konfigurace přenosu dat...")));
             }
         }
 

@@ -76,9 +76,8 @@ namespace dp.Tests
             ApplicationSettings.Initialize();
             Npg npg = new Npg();
             npg.SetConnection("127.0.0.1", "5432", Db.Name, "postgres", Db.Password);
-            Dialogs message = new Dialogs(Dialogs.Press("OK"));
-            using (message) npg.LoUnZip((int)oid, ApplicationSettings.DataFolder, Path.Combine(ApplicationSettings.DataFolder, "evil.zip"));
-            Assert.Equal(NpgExceptions.LoUnzipException + "|Položka archivu směřuje mimo cílovou složku: ../dp_outside.txt", message.Seen.Single());
+            Assert.Equal(NpgExceptions.LoUnzipException + "|Položka archivu směřuje mimo cílovou složku: ../dp_outside.txt",
+                Dialogs.Message(() => npg.LoUnZip((int)oid, ApplicationSettings.DataFolder, Path.Combine(ApplicationSettings.DataFolder, "evil.zip"))));
             Assert.False(File.Exists(outside));
         }
     }

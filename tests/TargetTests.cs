@@ -37,9 +37,7 @@ namespace dp.Tests
 
         private static string Seen(Form form, string item)
         {
-            Dialogs answer = new Dialogs(Dialogs.Press("OK"));
-            using (answer) Dialogs.Click(form, item);
-            return answer.Seen.Single();
+            return Dialogs.Message(() => Dialogs.Click(form, item));
         }
 
         [Fact]
@@ -144,13 +142,14 @@ namespace dp.Tests
                 Assert.Equal("postgres", Db.Scalar("SELECT pg_get_userbyid(m.lomowner) FROM nfi_data.soil s JOIN pg_largeobject_metadata m ON m.oid = s.sond_photo WHERE s.id_plot = 1"));
                 Assert.Equal("importovaná", list.Rows[0].Cells["state"].Value);
 
+                Action clickList = () => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
                 Select(list, "2");
-                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
+                clickList();
                 Assert.Null(fromDb.Image);
                 Assert.Equal("|Není vybrána žádná fotografie pro uložení do souboru.", Seen(form, "Uložit fotografii do souboru"));
 
                 Select(list, "1");
-                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
+                clickList();
                 Assert.Equal(new Size(8, 8), fromDb.Image.Size);
                 using (new Dialogs(Dialogs.File(saved, "Save"))) Dialogs.Click(form, "Uložit fotografii do souboru");
                 Assert.Equal(File.ReadAllBytes(jpg), File.ReadAllBytes(saved));

@@ -49,6 +49,14 @@ namespace dp.Tests
             return form => Find<Button>(form).First(b => b.Text.Replace("&", "") == button).PerformClick();
         }
 
+        /// <summary>Runs an action that shows one message, answers it with OK and returns what it said.</summary>
+        public static string Message(Action action)
+        {
+            Dialogs answer = new Dialogs(Press("OK"));
+            using (answer) action();
+            return answer.Seen.Single();
+        }
+
         /// <summary>Types a path into a file dialog's name box and confirms it.</summary>
         public static Action<Form> File(string path, string button = "Open")
         {
