@@ -148,55 +148,63 @@ namespace dp
             pgcon.Open();
             NpgsqlTransaction pgtra;
 
-            int iCount = 0;
-            foreach (string plot_id in _selectedPlots)
+            // The connection is closed in the finally block, even when beginning or rolling back a
+            // transaction throws.
+            try
             {
-                iCount++;
-                int iProgress = Convert.ToInt32((100 * (Convert.ToDouble(iCount) / Convert.ToDouble(_selectedPlots.Count))));
-                _worker.ReportProgress(iProgress);
-                ReportStart(plot_id);
-                pgtra = pgcon.BeginTransaction();
-                try
+                int iCount = 0;
+                foreach (string plot_id in _selectedPlots)
                 {
-                    // Není li plocha v cílové DB přidávám novou, jinak existující plochu nahradím,
-                    // tedy nejprve smažu záznamy staré plochy.
-                    if (_pgTarget.ConstainsPlot(plot_id))
+                    iCount++;
+                    int iProgress = Convert.ToInt32((100 * (Convert.ToDouble(iCount) / Convert.ToDouble(_selectedPlots.Count))));
+                    _worker.ReportProgress(iProgress);
+                    ReportStart(plot_id);
+                    pgtra = pgcon.BeginTransaction();
+                    try
                     {
-                        DeletePlot(plot_id, pgcon, pgtra);
-                    }
-                    foreach (string table in tables)
-                    {
-                        string sql_select = string.Format("SELECT source.* FROM ({0}) AS source WHERE source.{1} = {2}",
-                            _etl.GetSourceSql(table),
-                            ApplicationSettings.AcSourceColPid,
-                            plot_id);
-
-                        DataTable dtRequest = _acSource.Access.QueryResult(sql_select);
-
-                        int i = 0;
-                        foreach (DataRow row in dtRequest.Rows)
+                        // Není li plocha v cílové DB přidávám novou, jinak existující plochu nahradím,
+                        // tedy nejprve smažu záznamy staré plochy.
+                        if (_pgTarget.ConstainsPlot(plot_id))
                         {
-                            sql_insert = string.Format("INSERT INTO {0}.{1} {2} VALUES {3}",
-                                ApplicationSettings.DataSchema,
-                                table,
-                                _etl.GetTargetColumnString(table),
-                                _etl.GetSourceValuesString(row, table, _pgTarget.Postgres, pgcon, pgtra));
-
-                            _pgTarget.Postgres.ExecuteNonQuery(sql_insert, pgcon, pgtra);
-                            i++;
+                            DeletePlot(plot_id, pgcon, pgtra);
                         }
-                        _log.Add(string.Format("Tabulka {0} vloženo: {1} řádků.", table, i));
+                        foreach (string table in tables)
+                        {
+                            string sql_select = string.Format("SELECT source.* FROM ({0}) AS source WHERE source.{1} = {2}",
+                                _etl.GetSourceSql(table),
+                                ApplicationSettings.AcSourceColPid,
+                                plot_id);
+
+                            DataTable dtRequest = _acSource.Access.QueryResult(sql_select);
+
+                            int i = 0;
+                            foreach (DataRow row in dtRequest.Rows)
+                            {
+                                sql_insert = string.Format("INSERT INTO {0}.{1} {2} VALUES {3}",
+                                    ApplicationSettings.DataSchema,
+                                    table,
+                                    _etl.GetTargetColumnString(table),
+                                    _etl.GetSourceValuesString(row, table, _pgTarget.Postgres, pgcon, pgtra));
+
+                                _pgTarget.Postgres.ExecuteNonQuery(sql_insert, pgcon, pgtra);
+                                i++;
+                            }
+                            _log.Add(string.Format("Tabulka {0} vloženo: {1} řádků.", table, i));
+                        }
+                        pgtra.Commit();
+                        ReportFinish(plot_id);
                     }
-                    pgtra.Commit();
-                    ReportFinish(plot_id);
-                }
-                catch (Exception f)
-                {
-                    pgtra.Rollback();
-                    ReportError(sql_insert, f.Message);
+                    catch (Exception f)
+                    {
+                        pgtra.Rollback();
+                        ReportError(sql_insert, f.Message);
+                    }
                 }
             }
-            pgcon.Close();
+            finally
+            {
+                pgcon.Close();
+            }
         }
 
         /// <summary>
@@ -280,15 +288,17 @@ namespace dp
         /// </summary>
         private void DeletePlot(string plot_id, NpgsqlConnection connection, NpgsqlTransaction transaction)
         {
-            NpgsqlCommand _pgCommand = new NpgsqlCommand(
+            using (NpgsqlCommand _pgCommand = new NpgsqlCommand(
                 string.Format("DELETE FROM {0}.{1} WHERE {2} = {3}",
                 ApplicationSettings.DataSchema,
                 ApplicationSettings.PgTargetPlotTable,
                 ApplicationSettings.PgTargetColPid,
                 plot_id),
                 connection,
-                transaction);
-            _pgCommand.ExecuteNonQuery();
+                transaction))
+            {
+                _pgCommand.ExecuteNonQuery();
+            }
             _log.Add(string.Format("Smazány záznamy plochy {0} {1}", plot_id, Environment.NewLine));
         }
         #endregion
@@ -326,6 +336,12 @@ namespace dp
         {
             _frmImporting.SetProgress(100);
             _frmImporting.Close();
+            // An exception that left the work (the target not opening, a download failing) goes
+            // into the log, so the user sees that nothing was imported.
+            if (e.Error != null)
+            {
+                ReportError(string.Empty, e.Error.Message);
+            }
             _pgTarget.Refresh();
             FormLog flog = new FormLog(_log);
             flog.ShowDialog();

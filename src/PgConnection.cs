@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.ComponentModel;
 using System.Data;
+using System.Data.Common;
 using Npgsql;
 using NpgsqlTypes;
 using Ionic.Zip;
@@ -183,15 +184,14 @@ namespace dp
         /// </summary>
         public void SetConnection(string server, string port, string name, string uid, string psw)
         {
-            // The values go into the connection string unescaped, so a ';' or '=' inside any of
-            // them changes how the string is parsed. For example, server "db1" and port "5432"
-            // give "Server = db1 ; Port = 5432 ; ...".
+            // Each value is quoted where it needs it, so a ';' or '=' inside one stays part of that
+            // value. For example, server db1 and password a;b give Server=db1;...;Password="a;b";...
             StringBuilder sbConnectionString = new StringBuilder();
-            sbConnectionString.Append("Server = " + server + " ; ");
-            sbConnectionString.Append("Port = " + port + " ; ");
-            sbConnectionString.Append("User Id = " + uid + " ; ");
-            sbConnectionString.Append("Password = " + psw + " ; ");
-            sbConnectionString.Append("Database = " + name + " ; ");
+            DbConnectionStringBuilder.AppendKeyValuePair(sbConnectionString, "Server", server);
+            DbConnectionStringBuilder.AppendKeyValuePair(sbConnectionString, "Port", port);
+            DbConnectionStringBuilder.AppendKeyValuePair(sbConnectionString, "User Id", uid);
+            DbConnectionStringBuilder.AppendKeyValuePair(sbConnectionString, "Password", psw);
+            DbConnectionStringBuilder.AppendKeyValuePair(sbConnectionString, "Database", name);
 
             // Keep the previous connection so it can be put back if the new details fail to open.
             NpgsqlConnection tempConnection = this.Connection;
@@ -219,9 +219,7 @@ namespace dp
             ApplicationSettings.NpgServerPort = port;
             ApplicationSettings.NpgDatabaseName = name;
             ApplicationSettings.NpgUid = uid;
-            // The password is stored in the settings here, even though Initialize never reads it
-            // back.
-            ApplicationSettings.NpgPsw = psw;
+            // The password is not remembered: Initialize never reads it back.
 
             this.Close();
         }
@@ -490,7 +488,8 @@ namespace dp
                 // the object has been closed.
                 NpgsqlTransaction t = this._connection.BeginTransaction();
                 LargeObjectManager lbm = new LargeObjectManager(this._connection);
-                LargeObject lo = lbm.Open(oid, LargeObjectManager.READWRITE);
+                // Opened for reading only, so a role granted only SELECT on the object can read it.
+                LargeObject lo = lbm.Open(oid, LargeObjectManager.READ);
                 // The object is read in a single call, so its whole size must fit in memory and in
                 // an int.
                 byte[] buffer = new byte[lo.Size()];
@@ -577,9 +576,9 @@ namespace dp
                 mem = LoRead(oid);
 
                 //write to image 
-                FileStream filestream = File.OpenWrite(path);
+                FileStream filestream = File.Create(path);
                 // GetBuffer can be longer than the data, so only Length bytes are written.
-                // OpenWrite does not truncate, so a longer existing file keeps its trailing bytes.
+                // Create truncates, so a longer existing file keeps none of its old bytes.
                 filestream.Write(mem.GetBuffer(), 0, Convert.ToInt32(mem.Length));
                 filestream.Close();
             }
@@ -649,8 +648,8 @@ namespace dp
         /// <returns>Large Object OID</returns>
         public int LoImport(string path)
         {
-            // 0 is returned when the import fails. If the failure happens after Create, the
-            // returned oid may be nonzero.
+            // 0 is returned when the import fails, also after Create, since the transaction that
+            // created the object is then never committed.
             int loOid = 0;
             try
             {
@@ -665,11 +664,14 @@ namespace dp
                 LargeObject lo = lbm.Open(loOid, LargeObjectManager.READWRITE);
 
                 //file operation
-                FileStream fs = File.OpenRead(path);
-                byte[] buf = new byte[fs.Length];
-                // The whole file is read into memory in a single Read call, so the file must be
-                // smaller than 2 GB.
-                fs.Read(buf, 0, Convert.ToInt32(fs.Length));
+                byte[] buf;
+                using (FileStream fs = File.OpenRead(path))
+                {
+                    buf = new byte[fs.Length];
+                    // The whole file is read into memory in a single Read call, so the file must be
+                    // smaller than 2 GB.
+                    fs.Read(buf, 0, Convert.ToInt32(fs.Length));
+                }
 
                 //writ to Large Object
                 lo.Write(buf);
@@ -678,6 +680,7 @@ namespace dp
             }
             catch (Exception ex)
             {
+                loOid = 0;
                 MessageBox.Show(ex.Message, NpgExceptions.LoImportException, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
@@ -826,7 +829,7 @@ namespace dp
                   "    ON  des.objoid  = cols.attrelid AND des.objsubid = cols.attnum " +
                   "WHERE  cols.attnum > 0 " +
                   "AND    NOT cols.attisdropped " +
-                  "AND    cols.attrelid = (@schema_name || '.' || @table_name)::regclass  " +
+                  "AND    cols.attrelid = (quote_ident(@schema_name) || '.' || quote_ident(@table_name))::regclass  " +
                   "ORDER  BY cols.attnum; ";
             table = this.QueryResult(command,
                 new NpgsqlParameter("schema_name", schema_name ?? string.Empty),

@@ -20,8 +20,8 @@ namespace dp
         private string _selectCommand;
         /// <summary>
         /// The stream stays open after LoadFromFile, because an Image built from a stream needs
-        /// that stream for as long as the image is used. ImportToDb drops the reference but does
-        /// not close it.
+        /// that stream for as long as the image is used. The next LoadFromFile and ImportToDb
+        /// close it.
         /// </summary>
         private FileStream _photo;
         private string _filePath;
@@ -223,9 +223,25 @@ namespace dp
             ofd.Filter = "fotografie jpg |*jpg";
             if (ofd.ShowDialog() == DialogResult.OK)
             {
+                if (_photo != null)
+                {
+                    _photo.Close();
+                }
                 _photo = File.OpenRead(ofd.FileName);
                 _filePath = ofd.FileName;
-                pb.Image = Image.FromStream(_photo);
+                try
+                {
+                    pb.Image = Image.FromStream(_photo);
+                }
+                catch (Exception e)
+                {
+                    // A file that is not an image is closed again and nothing stays chosen.
+                    _photo.Close();
+                    _photo = null;
+                    _filePath = string.Empty;
+                    pb.Image = null;
+                    MessageBox.Show(e.Message, "Nelze načíst obrázek půdní sondy ze souboru", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
             }
         }
 
@@ -260,13 +276,18 @@ namespace dp
                 if (_photo != null)
                 {
                     // The new object gets its owner set, then its OID is written to the selected
-                    // plot, then the list is reloaded. Clearing the fields afterwards stops the
-                    // same file from being imported twice.
+                    // plot, then the list is reloaded. A failed import (OID 0) leaves the plot's
+                    // photo as it was. Clearing the fields afterwards stops the same file from
+                    // being imported twice.
                     int oid = this.Postgres.LoImport(_filePath);
-                    this.Postgres.LoSetOwner(oid);
-                    this.RegistrateNewPhoto(oid);
+                    if (oid != 0)
+                    {
+                        this.Postgres.LoSetOwner(oid);
+                        this.RegistrateNewPhoto(oid);
+                    }
                     this.Refresh();
 
+                    _photo.Close();
                     _photo = null;
                     _filePath = string.Empty;
                 }

@@ -7,6 +7,7 @@ namespace NpgsqlTypes
 {
     public class LargeObjectManager
     {
+        public const int READ = 0x00040000;
         public const int READWRITE = 0x00060000;
 
         private readonly NpgsqlLargeObjectManager _manager;
@@ -23,7 +24,7 @@ namespace NpgsqlTypes
 
         public LargeObject Open(int oid, int mode)
         {
-            return new LargeObject(_manager.OpenReadWrite((uint)oid));
+            return new LargeObject(mode == READ ? _manager.OpenRead((uint)oid) : _manager.OpenReadWrite((uint)oid));
         }
 
         public void Delete(int oid)

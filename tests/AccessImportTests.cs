@@ -114,6 +114,23 @@ namespace dp.Tests
         }
 
         [Fact]
+        public void ATargetThatDoesNotOpenIsReportedInTheLog()
+        {
+            Db.Reset();
+            MakeProject();
+            UseEtl("id_plot");
+            using (FormMain form = OpenBoth())
+            {
+                // The server went away after the login.
+                TargetTests.Migration(form).PgTarget.Postgres.Connection = new Npgsql.NpgsqlConnection("Server=127.0.0.1;Port=1;User Id=postgres;Database=dp_test");
+                List<string> seen = new List<string>();
+                string log = Import(form, seen, Dialogs.Press("OK"));
+                Assert.StartsWith("Nelze načíst seznam ploch", seen[0]);
+                Assert.Contains("Import ploch do datábáze nebyl proveden.", log);
+            }
+        }
+
+        [Fact]
         public void AFileWithoutAPlotTableShowsTheErrorAndNoPlots()
         {
             string other = Db.Project(Path.Combine(Path.GetTempPath(), "dp_other.mdb"), "CREATE TABLE notes (text TEXT)");

@@ -39,16 +39,21 @@ namespace dp.Tests
         }
 
         /// <summary>Fills the login dialog for the test database and presses OK.</summary>
-        public static readonly Action<Form> Login = form =>
+        public static readonly Action<Form> Login = LoginAs("postgres", Password);
+
+        public static Action<Form> LoginAs(string user, string password)
         {
-            Control[] boxes = Dialogs.Find<Control>(form).ToArray();
-            boxes.First(c => c.Name == "cmbServer").Text = "127.0.0.1";
-            boxes.First(c => c.Name == "cmbPort").Text = "5432";
-            boxes.First(c => c.Name == "cmbDatabase").Text = Name;
-            boxes.First(c => c.Name == "cmbUid").Text = "postgres";
-            boxes.First(c => c.Name == "txtPsw").Text = Password;
-            Dialogs.Press("OK")(form);
-        };
+            return form =>
+            {
+                Control[] boxes = Dialogs.Find<Control>(form).ToArray();
+                boxes.First(c => c.Name == "cmbServer").Text = "127.0.0.1";
+                boxes.First(c => c.Name == "cmbPort").Text = "5432";
+                boxes.First(c => c.Name == "cmbDatabase").Text = Name;
+                boxes.First(c => c.Name == "cmbUid").Text = user;
+                boxes.First(c => c.Name == "txtPsw").Text = password;
+                Dialogs.Press("OK")(form);
+            };
+        }
 
         /// <summary>Makes a project file (an SQLite database named *.mdb) and runs the SQL in it.</summary>
         public static string Project(string path, params string[] sql)

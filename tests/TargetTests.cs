@@ -35,6 +35,12 @@ namespace dp.Tests
             if (pid != null) view.Rows.Cast<DataGridViewRow>().First(r => r.Cells["p_id"].Value.ToString() == pid).Selected = true;
         }
 
+        /// <summary>A click on the photo list, which shows the selected row's stored photo.</summary>
+        private static void Click(DataGridView list)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
+        }
+
         private static string Seen(Form form, string item)
         {
             return Dialogs.Message(() => Dialogs.Click(form, item));
@@ -49,6 +55,7 @@ namespace dp.Tests
             {
                 DataGridView view = Grid(form, "viewTargetPlotList");
                 Assert.Equal(2, view.Rows.Count);
+                Assert.Equal(string.Empty, ApplicationSettings.NpgPsw);
                 Assert.Equal(ApplicationSettings.PgTargetColPidDescription, view.Columns["p_id"].HeaderText);
                 Db.Exec("INSERT INTO nfi_data.plot VALUES (3, 'Buk')");
                 Dialogs.Click(form, "Načíst seznam ploch cílové databáze");
@@ -125,9 +132,8 @@ namespace dp.Tests
         {
             Db.Reset();
             Db.Exec("INSERT INTO nfi_data.plot VALUES (1, 'Borovice'), (2, 'Smrk'); INSERT INTO nfi_data.soil VALUES (1, NULL), (2, NULL)");
-            string jpg = Path.Combine(Path.GetTempPath(), "dp_probe.jpg"), saved = Path.Combine(Path.GetTempPath(), "dp_saved.jpg");
-            using (Bitmap bmp = new Bitmap(8, 8)) { bmp.SetPixel(1, 1, Color.Red); bmp.Save(jpg, ImageFormat.Jpeg); }
-            File.Delete(saved);
+            string jpg = Photo(), saved = Path.Combine(Path.GetTempPath(), "dp_saved.jpg"), gone = Path.Combine(Path.GetTempPath(), "dp_gone.jpg");
+            File.WriteAllBytes(saved, new byte[100000]);
             using (FormMain main = Connected())
             using (FormPlotPhoto form = new FormPlotPhoto(Migration(main)))
             {
@@ -141,22 +147,65 @@ namespace dp.Tests
                 Dialogs.Click(form, "Nahrát obrázek půdní sondy do databáze");
                 Assert.Equal("postgres", Db.Scalar("SELECT pg_get_userbyid(m.lomowner) FROM nfi_data.soil s JOIN pg_largeobject_metadata m ON m.oid = s.sond_photo WHERE s.id_plot = 1"));
                 Assert.Equal("importovaná", list.Rows[0].Cells["state"].Value);
+                using (File.Open(jpg, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
 
-                Action clickList = () => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
+                // A file gone before the import leaves the plot without a photo.
+                File.Copy(jpg, gone, true);
                 Select(list, "2");
-                clickList();
+                using (new Dialogs(Dialogs.File(gone))) Dialogs.Click(form, "Otevřít obrázek půdní sondy ze souboru...");
+                File.Delete(gone);
+                Assert.StartsWith(NpgExceptions.LoImportException + "|", Dialogs.Message(() => Dialogs.Click(form, "Nahrát obrázek půdní sondy do databáze")));
+                Assert.Equal(1L, Db.Scalar("SELECT count(*) FROM pg_largeobject_metadata"));
+                Assert.Equal(1L, Db.Scalar("SELECT count(sond_photo) FROM nfi_data.soil"));
+
+                Select(list, "2");
+                Click(list);
                 Assert.Null(fromDb.Image);
                 Assert.Equal("|Není vybrána žádná fotografie pro uložení do souboru.", Seen(form, "Uložit fotografii do souboru"));
 
                 Select(list, "1");
-                clickList();
+                Click(list);
                 Assert.Equal(new Size(8, 8), fromDb.Image.Size);
-                using (new Dialogs(Dialogs.File(saved, "Save"))) Dialogs.Click(form, "Uložit fotografii do souboru");
+                using (new Dialogs(Dialogs.Later(Dialogs.File(saved, "Save")), Dialogs.Press("OK"))) Dialogs.Click(form, "Uložit fotografii do souboru");
                 Assert.Equal(File.ReadAllBytes(jpg), File.ReadAllBytes(saved));
 
                 Dialogs.Click(form, "Odstranit fotografii z databáze");
                 Assert.Equal(0L, Db.Scalar("SELECT count(*) FROM pg_largeobject_metadata"));
                 Assert.Equal(0L, Db.Scalar("SELECT count(sond_photo) FROM nfi_data.soil"));
+            }
+        }
+
+        private static string Photo()
+        {
+            string jpg = Path.Combine(Path.GetTempPath(), "dp_probe.jpg");
+            using (Bitmap bmp = new Bitmap(8, 8)) { bmp.SetPixel(1, 1, Color.Red); bmp.Save(jpg, ImageFormat.Jpeg); }
+            return jpg;
+        }
+
+        [Fact]
+        public void AReadOnlyRoleWithSemicolonsInItsPasswordSeesThePhoto()
+        {
+            Db.Reset();
+            string hex = BitConverter.ToString(File.ReadAllBytes(Photo())).Replace("-", "");
+            Db.Exec("DO $$ BEGIN CREATE ROLE dp_reader LOGIN; EXCEPTION WHEN duplicate_object THEN NULL; END $$; " +
+                    "ALTER ROLE dp_reader PASSWORD 'čte;jen=to'; GRANT USAGE ON SCHEMA nfi_data TO dp_reader; GRANT SELECT ON ALL TABLES IN SCHEMA nfi_data TO dp_reader; " +
+                    "INSERT INTO nfi_data.plot VALUES (1, 'Borovice'); INSERT INTO nfi_data.soil VALUES (1, lo_from_bytea(0, decode('" + hex + "', 'hex'))); " +
+                    "DO $$ BEGIN EXECUTE format('GRANT SELECT ON LARGE OBJECT %s TO dp_reader', (SELECT sond_photo FROM nfi_data.soil)); END $$");
+            using (FormMain main = new FormMain())
+            {
+                main.Show();
+                using (new Dialogs(Db.LoginAs("dp_reader", "čte;jen=to"))) Dialogs.Click(main, "Připojit cílovou databázi...");
+                Assert.Equal(1, Grid(main, "viewTargetPlotList").Rows.Count);
+                using (FormPlotPhoto form = new FormPlotPhoto(Migration(main)))
+                {
+                    form.Show();
+                    DataGridView list = Grid(form, "viewSoilSond");
+                    Select(list, "1");
+                    Dialogs messages = new Dialogs();
+                    using (messages) Click(list);
+                    Assert.Empty(messages.Seen);
+                    Assert.Equal(new Size(8, 8), Dialogs.Find<PictureBox>(form).First(p => p.Name == "pictureDatabasePhoto").Image.Size);
+                }
             }
         }
     }

@@ -67,6 +67,12 @@ namespace dp.Tests
             };
         }
 
+        /// <summary>Runs a step from the window's own message loop, so a window that the step opens gets the next step.</summary>
+        public static Action<Form> Later(Action<Form> step)
+        {
+            return form => form.BeginInvoke(new Action(() => step(form)));
+        }
+
         public static void Click(Form form, string text)
         {
             foreach (ToolStrip strip in Find<ToolStrip>(form))
