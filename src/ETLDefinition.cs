@@ -64,8 +64,8 @@ namespace dp
         /// <returns>the new datatable</returns>
         private DataTable CreateNewTables()
         {
-            // Every field is a string, so import, level and order come back from XML as text, and
-            // sorting by order is textual ("10" before "9").
+            // Every field but order is a string, so import and level come back from XML as text.
+            // Order is a number, so sorting by it puts 9 before 10.
             return new DataTable("tables")
             {
                 Columns = 
@@ -75,7 +75,7 @@ namespace dp
                     new DataColumn("source", System.Type.GetType("System.String")),
                     new DataColumn("import", System.Type.GetType("System.String")),
                     new DataColumn("level", System.Type.GetType("System.String")),
-                    new DataColumn("order", System.Type.GetType("System.String"))
+                    new DataColumn("order", System.Type.GetType("System.Int32"))
                 }
             };
         }
@@ -118,10 +118,13 @@ namespace dp
             catch (Exception e)
             {
                 MessageBox.Show(e.Message, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                // These replacements are not added to the DataSet, so a later SaveToFile writes
-                // the DataSet's own tables, which Clear has emptied.
+                // The replacements take the place of the DataSet's tables, so a later SaveToFile
+                // writes what is edited after this.
                 t_tables = CreateNewTables();
                 t_columns = CreateNewColumns();
+                ds_etl.Tables.Clear();
+                ds_etl.Tables.Add(t_tables);
+                ds_etl.Tables.Add(t_columns);
             }
             _changed = false;
         }
@@ -295,15 +298,14 @@ namespace dp
             DataRow[] rows = t_columns.Select(string.Format("table = '{0}' and target = '{1}'",table_name,target_col));
             foreach (DataRow row in rows)
             {
-                // Unlike the other setters, this leaves the changed flag alone, so the edit is not
-                // reported as unsaved.
                 row["source"] = source_col;
+                _changed = true;
             }
         }
         public System.Collections.ArrayList GetTablesForImport()
         {
             System.Collections.ArrayList tableList = new System.Collections.ArrayList();
-            // Order is text, so "10" sorts before "9".
+            // Order is a number, so 9 sorts before 10.
             DataRow[] rows = t_tables.Select("import = true","order asc");
             foreach (DataRow row in rows)
             {
@@ -329,9 +331,8 @@ namespace dp
             {
                 columnString = string.Format("{0} {1},", columnString, row["target"].ToString());
             }
-            // Removes the trailing comma; with no mapped columns the string is empty and Substring
-            // throws.
-            columnString = columnString.Substring(0, columnString.Length - 1);
+            // Removes the trailing comma; with no mapped columns the string stays empty, giving "()".
+            columnString = columnString.TrimEnd(',');
             // Example: targets a and b give "( a, b)".
             columnString = string.Format("({0})", columnString);
             return columnString;
@@ -378,7 +379,7 @@ namespace dp
                 valueString = string.Format("{0} {1},", valueString, value);
             }
             //orizne koncovou carku
-            valueString = valueString.Substring(0, valueString.Length - 1);
+            valueString = valueString.TrimEnd(',');
             valueString = string.Format("({0})", valueString);
             return valueString;
         }

@@ -201,8 +201,6 @@ namespace dp
                         this.trwTargetTables.Nodes.Add(node);
                         //add table to config
                         this._migration.Etl.AddTable(dlg.SelectedTable.Schema, dlg.SelectedTable.Name, string.Empty, false, 0, 0);
-                        //select the last added node
-                        this.trwTargetTables.SelectedNode = node;
                         //pair columns by default
                         foreach (ColumnInfo col in dlg.SelectedTable.Columns)
                         {
@@ -211,6 +209,8 @@ namespace dp
                             // list, so the pair is valid in the combobox.
                             this._migration.Etl.AddColumnPair(col.Schema, col.Table, col.Comment, col.Name, "not defined");
                         }
+                        //select the last added node, once its pairs exist, so the mapping grid shows them
+                        this.trwTargetTables.SelectedNode = node;
                         //change state
                         this.TabMain.Enabled = this.trwTargetTables.Nodes.Count > 0;
                         
@@ -520,7 +520,7 @@ namespace dp
             cell2.HeaderText = "Zdroj dat pro sloupec";
             cell2.Visible = true;
             cell2.ReadOnly = false;
-            cell1.Name = "source";
+            cell2.Name = "source";
             //fill columns combobox
             foreach (DataRow dataRow in gridColumns.Rows)
             {

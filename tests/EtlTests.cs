@@ -19,6 +19,12 @@ namespace dp.Tests
             return Get<TreeView>(form, "trwTargetTables").Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
         }
 
+        /// <summary>The target columns that the mapping grid shows.</summary>
+        private static object[] Targets(FormETL form)
+        {
+            return Get<DataGridView>(form, "viewColumnPairs").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[1].Value).ToArray();
+        }
+
         private static void Choose(FormETL form, string table)
         {
             TreeView tree = Get<TreeView>(form, "trwTargetTables");
@@ -114,6 +120,7 @@ namespace dp.Tests
                 using (new Dialogs(pick)) Dialogs.Click(form, "Přidat tabulku do konfiguračního souboru");
                 Assert.Equal(new[] { "soil" }, offered);
                 Assert.Equal(new[] { "id_plot=not defined", "sond_photo=not defined" }, etl.GetColumnPairs("soil").Select(p => p.Key + "=" + p.Value));
+                Assert.Equal(new[] { "id_plot", "sond_photo" }, Targets(form));
                 Assert.Equal(new[] { "plot", "soil" }, Tree(form));
 
                 Dialogs.Click(form, "Posunout tabulku v pořadí nahoru");
@@ -167,7 +174,9 @@ namespace dp.Tests
                 Assert.Equal(new[] { "id_plot", "photo", "not defined" }, ((DataGridViewComboBoxColumn)pairs.Columns[2]).Items.Cast<string>());
                 pairs.Rows[0].Cells[2].Value = "not defined";
                 pairs.Rows[1].Cells[2].Value = "photo";
+                Assert.False(etl.Changed);
                 Get<Button>(form, "btnUseMapping").PerformClick();
+                Assert.True(etl.Changed);
                 Assert.Equal(new[] { "id_plot=not defined", "sond_photo=photo" }, etl.GetColumnPairs("soil").Select(p => p.Key + "=" + p.Value));
                 Choose(form, "plot");
                 Choose(form, "soil");
@@ -179,6 +188,42 @@ namespace dp.Tests
                 Assert.Equal(etl.GetSourceSql("soil"), again.GetSourceSql("soil"));
                 Assert.Equal(new[] { "id_plot=not defined", "sond_photo=photo" }, again.GetColumnPairs("soil").Select(p => p.Key + "=" + p.Value));
             });
+        }
+
+        [Fact]
+        public void AnUnreadableFileIsReportedAndWhatIsAddedAfterIsSaved()
+        {
+            WithEtl((main, form) =>
+            {
+                string broken = Path.Combine(ApplicationSettings.ConfFolder, "broken.xml");
+                File.WriteAllText(broken, "<etl><tables>");
+                Dialogs open = new Dialogs(Dialogs.File(broken), Dialogs.Press("OK"));
+                using (open) Dialogs.Click(form, "Otevřít konfigurační soubor");
+                Assert.Equal(2, open.Seen.Count);
+                TargetTests.Migration(main).Etl.AddTable("nfi_data", "soil", string.Empty, false, 0, 0);
+                Dialogs.Click(form, "Uložit konfigurační soubor");
+                Assert.Equal(new[] { "soil" }, Reload(broken).GetTableList().Cast<string>());
+            });
+        }
+
+        [Fact]
+        public void ATableNamedWithCapitalsAndSpacesGetsItsColumns()
+        {
+            Db.Exec("DROP TABLE IF EXISTS nfi_data.\"Plot Notes\"; CREATE TABLE nfi_data.\"Plot Notes\" (\"Id\" integer, note text)");
+            try
+            {
+                WithEtl((main, form) =>
+                {
+                    Dialogs add = new Dialogs(Dialogs.Press("Přidat"));
+                    using (add) Dialogs.Click(form, "Přidat tabulku do konfiguračního souboru");
+                    Assert.Single(add.Seen);
+                    Assert.Equal(new[] { "Id", "note" }, Targets(form));
+                });
+            }
+            finally
+            {
+                Db.Exec("DROP TABLE nfi_data.\"Plot Notes\"");
+            }
         }
 
         [Fact]
@@ -195,20 +240,23 @@ namespace dp.Tests
         public void ImportRulesOrderTablesAndFormatValues()
         {
             ETLDefinition etl = new ETLDefinition(Path.Combine(Path.GetTempPath(), "dp_rules.xml"));
-            etl.AddTable("nfi_data", "b", "SELECT 1", true, 0, 1);
+            etl.AddTable("nfi_data", "b", "SELECT 1", true, 0, 9);
+            etl.AddTable("nfi_data", "c", "SELECT 1", true, 0, 10);
             etl.AddTable("nfi_data", "skipped", "SELECT 1", false, 0, 0);
             etl.AddTable("nfi_data", "a", "SELECT 1", true, 0, 0);
             etl.AddColumnPair("nfi_data", "a", "x", "n", "n");
             etl.AddColumnPair("nfi_data", "a", "x", "t", "t");
             etl.AddColumnPair("nfi_data", "a", "x", "e", "e");
             etl.AddColumnPair("nfi_data", "a", "x", "u", "not defined");
-            Assert.Equal(new[] { "a", "b" }, etl.GetTablesForImport().Cast<string>());
+            Assert.Equal(new[] { "a", "b", "c" }, etl.GetTablesForImport().Cast<string>());
             Assert.Equal("( n, t, e, u)", etl.GetTargetColumnString("a"));
+            Assert.Equal("()", etl.GetTargetColumnString("b"));
 
             DataTable source = new DataTable();
             foreach (string c in new[] { "n", "t", "e" }) source.Columns.Add(c);
             source.Rows.Add("1,5", "O'Brien", "  ");
             Assert.Equal("( '1.5', 'O''Brien', null, null)", etl.GetSourceValuesString(source.Rows[0], "a", null, null, null));
+            Assert.Equal("()", etl.GetSourceValuesString(source.Rows[0], "b", null, null, null));
         }
     }
 }
