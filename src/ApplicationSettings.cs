@@ -772,10 +772,11 @@ namespace dp
         /// </summary>
         public static void FormToPng(Form form)
         {
-            Bitmap bmp = new Bitmap(form.Width, form.Height);
-            form.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, form.Width, form.Height));
-            bmp.Save(string.Format("{0}.png", form.Name), ImageFormat.Png);
-            bmp.Dispose();
+            using (Bitmap bmp = new Bitmap(form.Width, form.Height))
+            {
+                form.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, form.Width, form.Height));
+                bmp.Save(string.Format("{0}.png", form.Name), ImageFormat.Png);
+            }
         }
     }
 }

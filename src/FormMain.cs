@@ -610,9 +610,9 @@ namespace dp {
             // the main window is built.
             Thread.Sleep(2000);
             this.InitializeComponent();
-            // Ends the splash thread, and with it the splash form's message loop, once the main
-            // controls exist.
-            t.Abort();
+            // Waits for the splash form, which closes itself after its own 2000 ms, so its message
+            // loop ends and the form is disposed on its own thread.
+            t.Join();
             /* Inicializuj komponenty aplikace */
             this.Initialize();
         }
@@ -913,6 +913,7 @@ namespace dp {
                 FormPlotPhoto newForm = new FormPlotPhoto(_migration);
                 // Modal, so the grids cannot change while photos are imported.
                 newForm.ShowDialog();
+                newForm.Dispose();
             }
             else {
                 /* Zobraz chybovou zprávu - nebyl stanoven cíl importu */
@@ -980,6 +981,7 @@ namespace dp {
                     FormDataView newForm = new FormDataView(this._migration.PgTarget.Postgres, targetPlotId, pids);
                     // Modal, so the target list cannot change while the data is being viewed.
                     newForm.ShowDialog();
+                    newForm.Dispose();
                 }
                 else {
                     // The title is left empty because the connection is fine here. Only the
@@ -1021,9 +1023,9 @@ namespace dp {
         /// Zobrazení nápovědy.
         /// </summary>
         private void ShowHelp() {
-            // Only the file name part of the configured help path is passed to the help viewer,
-            // not its directory.
-            String help = Path.GetFileName(ApplicationSettings.HelpFilePath);
+            // The whole configured help path is passed to the help viewer, so the file is found
+            // whatever the current directory is.
+            String help = ApplicationSettings.HelpFilePath;
             /* Zobraz soubor s nápovědou */
             Help.ShowHelp(this, help);
         }

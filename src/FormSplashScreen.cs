@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace dp
 {
     /// <summary>
-    /// Úvodní obrazovka aplikace. FormMain ji spouští ve vlastním vlákně a po 2000 ms vlákno
-    /// ukončí; okno se po stejné době zavře i samo, protože Mono po Thread.Abort okno nechává.
+    /// Úvodní obrazovka aplikace. FormMain ji spouští ve vlastním vlákně; okno se po 2000 ms
+    /// zavře samo a FormMain na konec vlákna počká.
     /// </summary>
     public class FormSplashScreen : Form
     {

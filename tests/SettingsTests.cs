@@ -86,7 +86,7 @@ namespace dp.Tests
                 form.Show();
                 Dialogs.Click(form, "Zobrazit nápovědu...");
                 for (int i = 0; i < 50 && !File.Exists(called); i++) Thread.Sleep(100);
-                Assert.Equal("DPHelp.chm", File.ReadAllText(called).Trim());
+                Assert.Equal(ApplicationSettings.HelpFilePath, File.ReadAllText(called).Trim());
                 Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DPHelp.chm")));
 
                 string[] about = null;
