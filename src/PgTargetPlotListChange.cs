@@ -1,12 +1,7 @@
-using Ionic.Zip;
-
-
 namespace dp
 {
     /// <summary>
     /// Takes no arguments, so handlers learn only that a change happened.
     /// </summary>
     public delegate void PgTargetPlotListChange();
-
-
 }
