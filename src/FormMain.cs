@@ -1025,9 +1025,8 @@ namespace dp {
         private void ShowHelp() {
             // The whole configured help path is passed to the help viewer, so the file is found
             // whatever the current directory is.
-            String help = ApplicationSettings.HelpFilePath;
             /* Zobraz soubor s nápovědou */
-            Help.ShowHelp(this, help);
+            Help.ShowHelp(this, ApplicationSettings.HelpFilePath);
         }
 
         /// <summary>
