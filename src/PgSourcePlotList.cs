@@ -65,17 +65,17 @@ namespace dp
                 NpgsqlDataAdapter da = new NpgsqlDataAdapter(_selectCommand, _postgres.Connection);
                 // Added before Fill so the query's own columns follow it and every row gets false;
                 // a query that itself returns "selected" would clash with this column.
-                DataColumn col = new DataColumn("selected");
-                col.DataType = System.Type.GetType("System.Boolean");
-                col.DefaultValue = false;
-                _plots.Columns.Add(col);
+                DataColumn selectedColumn = new DataColumn("selected");
+                selectedColumn.DataType = System.Type.GetType("System.Boolean");
+                selectedColumn.DefaultValue = false;
+                _plots.Columns.Add(selectedColumn);
                 da.Fill(_plots);
                 // Added after Fill, so the default applies to the filled rows; SetState overwrites
                 // it at once.
-                DataColumn col2 = new DataColumn("state");
-                col2.DataType = System.Type.GetType("System.String");
-                col2.DefaultValue = "nová plocha";
-                _plots.Columns.Add(col2);
+                DataColumn stateColumn = new DataColumn("state");
+                stateColumn.DataType = System.Type.GetType("System.String");
+                stateColumn.DefaultValue = "nová plocha";
+                _plots.Columns.Add(stateColumn);
                 _initialized = true;
                 SetState();
             }
