@@ -499,33 +499,33 @@ namespace dp
             // duplicate columns.
             viewColumnPairs.Columns.Clear();
             //first index
-            DataGridViewTextBoxColumn cell0 = new DataGridViewTextBoxColumn();
-            DataGridViewTextBoxColumn cell1 = new DataGridViewTextBoxColumn();
-            DataGridViewComboBoxColumn cell2 = new DataGridViewComboBoxColumn();
+            DataGridViewTextBoxColumn targetCaptionColumn = new DataGridViewTextBoxColumn();
+            DataGridViewTextBoxColumn targetColumn = new DataGridViewTextBoxColumn();
+            DataGridViewComboBoxColumn sourceColumn = new DataGridViewComboBoxColumn();
             //add columns
-            this.viewColumnPairs.Columns.Add(cell0);
-            this.viewColumnPairs.Columns.Add(cell1);
-            this.viewColumnPairs.Columns.Add(cell2);
+            this.viewColumnPairs.Columns.Add(targetCaptionColumn);
+            this.viewColumnPairs.Columns.Add(targetColumn);
+            this.viewColumnPairs.Columns.Add(sourceColumn);
             //copy columns from targetDataRow
-            cell0.HeaderText = "Sloupec databáze NIL2";
-            cell0.Visible = true;
-            cell0.ReadOnly = true;
-            cell0.Name = "target_caption";
+            targetCaptionColumn.HeaderText = "Sloupec databáze NIL2";
+            targetCaptionColumn.Visible = true;
+            targetCaptionColumn.ReadOnly = true;
+            targetCaptionColumn.Name = "target_caption";
             //copy columns from targetDataRow
-            cell1.HeaderText = "Cílový sloupec";
-            cell1.Visible = false;
-            cell1.ReadOnly = false;
-            cell1.Name = "target";
+            targetColumn.HeaderText = "Cílový sloupec";
+            targetColumn.Visible = false;
+            targetColumn.ReadOnly = false;
+            targetColumn.Name = "target";
             //copy columns from targetDataRow
-            cell2.HeaderText = "Zdroj dat pro sloupec";
-            cell2.Visible = true;
-            cell2.ReadOnly = false;
-            cell2.Name = "source";
+            sourceColumn.HeaderText = "Zdroj dat pro sloupec";
+            sourceColumn.Visible = true;
+            sourceColumn.ReadOnly = false;
+            sourceColumn.Name = "source";
             //fill columns combobox
             foreach (DataRow dataRow in gridColumns.Rows)
             {
                 columnNames.Add(dataRow["ColumnName"].ToString());
-                cell2.Items.Add(dataRow["ColumnName"].ToString());
+                sourceColumn.Items.Add(dataRow["ColumnName"].ToString());
             }
             //
             DataRow[] mappedColumns = this._migration.Etl.GetColumnMappings(_table_name);
