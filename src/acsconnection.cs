@@ -422,7 +422,7 @@ namespace dp
         /// <returns></returns>
         public ArrayList GetTableList()
         {
-            ArrayList ti = new ArrayList();
+            ArrayList tables = new ArrayList();
             DataTable dt = new DataTable();
 
             try
@@ -434,7 +434,7 @@ namespace dp
                 // přidání jen uživatelských tabulek 
                 foreach (DataRow row in dt.Select("TABLE_TYPE = 'TABLE'"))
                 {
-                    ti.Add(new TableInfo(row["TABLE_SCHEM"].ToString(), row["TABLE_NAME"].ToString()));
+                    tables.Add(new TableInfo(row["TABLE_SCHEM"].ToString(), row["TABLE_NAME"].ToString()));
                 }
 
                 _exception_message = string.Empty;
@@ -449,7 +449,7 @@ namespace dp
                 Connection.Close();
             }
 
-            return ti;
+            return tables;
         }
 
 
@@ -460,7 +460,7 @@ namespace dp
         /// <returns></returns>
         public ArrayList GetColumnsList(string table_name)
         {
-            ArrayList ta = new ArrayList();
+            ArrayList cols = new ArrayList();
 
             // The table name is put into the SQL as it is, so a name with spaces or special
             // characters has to arrive already quoted.
@@ -469,10 +469,10 @@ namespace dp
             {
                 // Only the table and column names come from the source; the other two ColumnInfo
                 // fields stay empty.
-                ta.Add(new ColumnInfo(string.Empty, table_name, row["ColumnName"].ToString(), string.Empty));      
+                cols.Add(new ColumnInfo(string.Empty, table_name, row["ColumnName"].ToString(), string.Empty));      
             }
 
-            return ta;
+            return cols;
         }
 
         #endregion
