@@ -288,7 +288,7 @@ namespace dp
         /// </summary>
         private void DeletePlot(string plot_id, NpgsqlConnection connection, NpgsqlTransaction transaction)
         {
-            using (NpgsqlCommand _pgCommand = new NpgsqlCommand(
+            using (NpgsqlCommand command = new NpgsqlCommand(
                 string.Format("DELETE FROM {0}.{1} WHERE {2} = {3}",
                 ApplicationSettings.DataSchema,
                 ApplicationSettings.PgTargetPlotTable,
@@ -297,7 +297,7 @@ namespace dp
                 connection,
                 transaction))
             {
-                _pgCommand.ExecuteNonQuery();
+                command.ExecuteNonQuery();
             }
             _log.Add(string.Format("Smazány záznamy plochy {0} {1}", plot_id, Environment.NewLine));
         }
