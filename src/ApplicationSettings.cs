@@ -447,9 +447,9 @@ namespace dp
                 DataTable schemas = pg_target.GetSchemaNames();
                 foreach (DataRow row in schemas.Rows)
                 {
-                    // The names are added as they come from the "schema_name" column. The result
-                    // of ToString is discarded, so the list stores the raw cell objects.
-                    ApplicationSettings.SchemaList.Add(row["schema_name"]).ToString();
+                    // The names are added as they come from the "schema_name" column, as the raw
+                    // cell objects.
+                    ApplicationSettings.SchemaList.Add(row["schema_name"]);
                 }
             }
             // Configured names are appended only when absent, so a configured schema that does not
@@ -473,7 +473,7 @@ namespace dp
                 DataTable roles = pg_target.GetUserGroups();
                 foreach (DataRow row in roles.Rows)
                 {
-                    ApplicationSettings.RoleList.Add(row["groname"]).ToString();
+                    ApplicationSettings.RoleList.Add(row["groname"]);
                 }
             }
             if (!ApplicationSettings.RoleList.Contains(ApplicationSettings.AdmRole)) { ApplicationSettings.RoleList.Add(ApplicationSettings.AdmRole); }
