@@ -15,6 +15,7 @@ namespace dp.Tests
             // A first start: the defaults, whatever earlier tests in this process set.
             ApplicationSettings.NpgServerIP = "127.0.0.1";
             ApplicationSettings.NpgDatabaseName = "DP";
+            ApplicationSettings.ETLConfigFileName = "dp.xml";
             using (FormMain form = new FormMain())
             {
                 form.Show();
